@@ -1,0 +1,45 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Store : MonoBehaviour
+{
+    #region Variables
+    public Text coinsText;
+    #endregion
+
+    #region Unity Methods
+    void Start ()
+    {
+
+    }
+    #endregion
+
+    #region Chartboost Methods
+
+    /// <summary>
+    /// A missing coin key reads as 0, so the first reward stores 10.
+    /// </summary>
+    public void userCompletedChartboostVideo ()
+    {
+        int num = PlayerPrefs.GetInt("playerCoins");
+        num = num + 10;
+        PlayerPrefs.SetInt("playerCoins",num);
+        PlayerPrefs.Save();
+
+        // coinsText is optional. The coins are saved even when no label is assigned.
+        if (coinsText!=null)
+        {
+            coinsText.text = string.Empty + num;
+        }
+
+        GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().DisplayPopUp();
+        GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpHeadingText.text = "Congratulations";
+        GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpMessageText.text = "You have earned 10 coins!";
+
+
+
+    }
+
+    #endregion
+
+}
