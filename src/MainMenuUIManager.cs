@@ -32,7 +32,7 @@ public class MainMenuUIManager : MonoBehaviour
         // car or level screens.
         if (Input.GetKeyDown(KeyCode.Escape) && mainMenu.gameObject.activeInHierarchy)
         {
-            GameObject.Find("PopupManager").GetComponent<PopUpManager>().displayApplicationQuitPopup();
+            GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().displayApplicationQuitPopup();
         }
     }
 
@@ -88,10 +88,10 @@ public class MainMenuUIManager : MonoBehaviour
         }
         else if(PlayerPrefs.GetInt("Level" + num + "Locked") == 1)
         {
-            GameObject.Find("PopupManager").GetComponent<PopUpManager>().DisplayPopUp();
+            GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().DisplayPopUp();
             // The heading and message are set after DisplayPopUp, on the same component.
-            GameObject.Find("PopupManager").GetComponent<PopUpManager>().popUpHeadingText.text = "Sorry";
-            GameObject.Find("PopupManager").GetComponent<PopUpManager>().popUpMessageText.text = "Unlock this level by playing the previous levels first";
+            GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpHeadingText.text = "Sorry";
+            GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpMessageText.text = "Unlock this level by playing the previous levels first";
         }
     }
 
@@ -194,9 +194,7 @@ public class MainMenuUIManager : MonoBehaviour
     {
         for(int i = 0; i < levelLocks.Length; i++)
         {
-            // The key here starts with lowercase "level", while levelSelected and CheckLevelStatus
-            // read "Level". PlayerPrefs keys are case-sensitive, so these are separate entries.
-            if(PlayerPrefs.GetInt("level" + (i + 1) + "Locked") == 0)
+            if(PlayerPrefs.GetInt("Level" + (i + 1) + "Locked") == 0)
             {
                 levelLocks[i].gameObject.SetActive(false);
                 levelText[i].gameObject.SetActive(true);
@@ -220,8 +218,6 @@ public class MainMenuUIManager : MonoBehaviour
         }
         else
         {
-            // The popup is looked up under "PopupCanvas" here, but under "PopupManager" elsewhere
-            // in this class.
             GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().DisplayPopUp();
             GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpHeadingText.text = "Sorry";
             GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().popUpMessageText.text = "This bike is locked. Please buy this bike";

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SoundManager : MonoBehaviour
+{
+    public AudioSource buttonClick;
+
+    public void playSound()
+    {
+        buttonClick.Play();
+    }
+}
