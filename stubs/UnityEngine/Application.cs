@@ -110,20 +110,14 @@ namespace UnityEngine
         public static int height = 720;
     }
 
+    // There is no renderer: only what is drawn in a frame is kept, for the host to print.
     public struct Rect
     {
-        public float x, y, width, height;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 
-    // There is no renderer: what is drawn in a frame is kept for the host to print.
     public static class GUI
     {
         public static readonly List<string> drawn = new List<string>();
