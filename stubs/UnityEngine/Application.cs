@@ -2,6 +2,7 @@
 // window or renderer: the host plays frames by calling PlayFrame and reads what GUI drew.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using DG.Tweening;
 
@@ -28,7 +29,7 @@ namespace UnityEngine
             foreach (GameObject g in scene.ToArray())
             {
                 if (g.activeInHierarchy)
-                    live.AddRange(g.components.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c));
+                    live.AddRange(g.components.OfType<MonoBehaviour>());
             }
             foreach (MonoBehaviour m in live.FindAll(m => !m.started))
             {
