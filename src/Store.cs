@@ -21,15 +21,15 @@ public class Store : MonoBehaviour
     /// </summary>
     public void userCompletedChartboostVideo ()
     {
-        int num = PlayerPrefs.GetInt("playerCoins");
-        num = num + 10;
-        PlayerPrefs.SetInt("playerCoins",num);
+        int coins = PlayerPrefs.GetInt("playerCoins");
+        coins = coins + 10;
+        PlayerPrefs.SetInt("playerCoins",coins);
         PlayerPrefs.Save();
 
         // coinsText is optional. The coins are saved even when no label is assigned.
         if (coinsText!=null)
         {
-            coinsText.text = string.Empty + num;
+            coinsText.text = coins.ToString();
         }
 
         GameObject.Find("PopupCanvas").GetComponent<PopUpManager>().DisplayPopUp();
